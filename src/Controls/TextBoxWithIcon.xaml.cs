@@ -1,0 +1,14 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace PelriBex.Presentation.Controls
+{
+    /// <summary>
+    /// Nothing is the default value, so an unset field holds Nothing.
+    /// </summary>
+    public enum TextBoxIcon
+    {
+        Nothing,
+        Search
+    }
+}
