@@ -1,6 +1,5 @@
 #pragma warning disable CS1591
 using PelriBex.Domain;
-using PelriBex.Domain.DataService;
 using PelriBex.Domain.Model;
 using PelriBex.Presentation.Controls; 
 using System;

@@ -4,7 +4,7 @@ namespace PelriBex.Presentation.Menus
 {
     using PelriBex.Applications.Helpers;
     using PelriBex.Applications.Utils;
-    using PelriBex.Assets.Languages;
+    using PelriBex.Domain.Services;
     using PelriBex.Domain;
     using static PelriBex.Domain.Constants;
     using PelriBex.Presentation.Controls;

@@ -1,0 +1,9 @@
+namespace PelriBex.Domain
+{
+    public enum DilutionTechniques
+    {
+        None,
+        Manual,
+        Auto
+    }
+}

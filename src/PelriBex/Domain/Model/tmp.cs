@@ -1,0 +1,10 @@
+namespace PelriBex.Domain.Model
+{
+    /// <summary>
+    /// Holds the value last entered in the economic feeds' analyses grid.
+    /// </summary>
+    public static class tmp
+    {
+        public static string temp;
+    }
+}
