@@ -293,4 +293,26 @@ namespace PelriBex.Presentation.Controls
             mainborder.BeginAnimation(MarginProperty, anim2);
         }
     }
+
+    /// <summary>
+    /// Yes is the default value, so an unset result reads as Yes.
+    /// </summary>
+    public enum DialogBoxResult
+    {
+        Yes,
+        No,
+        Cancel,
+        OK
+    }
+
+    /// <summary>
+    /// YesNo is the default value, so an unset mode reads as YesNo.
+    /// </summary>
+    public enum DialogBoxMode
+    {
+        YesNo,
+        YesNoCancel,
+        TimerMessage,
+        OK
+    }
 }

@@ -279,9 +279,14 @@ namespace PelriBex.Presentation.Controls
             newList.Clear();
         }
 
+        /// <summary>
+        /// The resting margin is saved only once, on the first load while it still holds the
+        /// sentinel.
+        /// </summary>
         private void element_Loaded(object sender, RoutedEventArgs e)
         {
-
+            if (margin.Left == -10000)
+                margin = Margin;
         }
 
         private void AdjustGroupPosition(double offset = -100)
@@ -341,20 +346,6 @@ namespace PelriBex.Presentation.Controls
                 if (OpenDirection == RadioDirection.Down)
                     this.Margin = new Thickness(this.Margin.Left, this.Margin.Top, this.Margin.Right, -desiredHeight + 40);
             }
-        }
-        /// <summary>
-        /// The Loaded fade finished; the resting margin is saved only once, on the first run while
-        /// it still holds the sentinel.
-        /// </summary>
-        private void Storyboard_Completed_2(object sender, EventArgs e)
-        {
-            if (margin.Left == -10000)
-                margin = Margin;
-        }
-
-        private void Storyboard_Completed_3(object sender, EventArgs e)
-        {
-
         }
     }
 }

@@ -112,7 +112,7 @@ namespace PelriBex.Presentation.Controls
         /// </summary>
         public int SelectedId => SelectedItem.Id;
 
-        public void SetItems(IEnumerable<DM_Popup> values)
+        public void SetItems(params DM_Popup[] values)
         {
             Items.Clear();
             foreach (var item in values)

@@ -43,7 +43,7 @@ namespace PelriBex.Presentation.Controls {
 		/// Depth-first search that returns the first descendant of type T, or default on a null
 		/// parent or an exception.
 		/// </summary>
-		public static T GetVisualChild<T> (Visual parent) where T : Visual
+		public static T GetVisualChild<T> (this DependencyObject parent) where T : Visual
 		{
 			try {
 				if (parent == null) {

@@ -488,7 +488,7 @@ namespace PelriBex.Presentation.Menus
 
         private void tab_menu_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (e.Source is TabControl)
+            if (e.Source is System.Windows.Controls.TabControl)
             {
                 e.Handled = true;
                 ((Win)Application.Current.MainWindow).Title = Title;
