@@ -10,7 +10,7 @@ namespace PelriBex.Presentation.Menus {
          // InitializeComponent must run first, because it creates the img element from the XAML;
          // setting img.Source before it would dereference null.
          InitializeComponent();
-         if ( Settings.Default.Pen == 0 ) {
+         if ( Properties.Settings.Default.Pen == 0 ) {
             img.Source = new BitmapImage( new Uri( @"pack://application:,,,/Presentation/Resources/Images/home1.jpg" ) );
          } else {
             img.Source = new BitmapImage( new Uri( @"pack://application:,,,/Presentation/Resources/Images/home1.jpg" ) );

@@ -25,12 +25,12 @@ namespace PelriBex.Presentation.Menus
 
             InitializeComponent();
             try
-            { backImage.ImageSource = new BitmapImage(new Uri(Settings.Default.PdfBack)); }
+            { backImage.ImageSource = new BitmapImage(new Uri(Properties.Settings.Default.PdfBack)); }
             catch { }
             #region image
 
             try
-            { Logo.BeginInit(); Logo.Source = new BitmapImage(new Uri(Settings.Default.Logo)); Logo.EndInit(); }
+            { Logo.BeginInit(); Logo.Source = new BitmapImage(new Uri(Properties.Settings.Default.Logo)); Logo.EndInit(); }
             catch
             { }
 
