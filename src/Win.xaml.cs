@@ -652,6 +652,9 @@ namespace PelriBex.Presentation
                 else if (sender == btn_tabConvert)
                     SecondTab.SelectedIndex = 3;
 
+                else if (sender == btn_tabDic)
+                    SecondTab.SelectedIndex = 4;
+
                 else if (sender == btn_tabMessage)
                     FirstTab.SelectedIndex = 0;
 

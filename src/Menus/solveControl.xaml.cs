@@ -415,6 +415,7 @@ namespace PelriBex.Presentation.Menus
 
             // The linear technique is checked by default, so probability entry starts disabled.
             disableProbabilityInput(false);
+            rg_tech.SelectionChanged += (s, e) => updateSolveTechnique();
             this.thinGrid.IsEnabled = false;
 
 
