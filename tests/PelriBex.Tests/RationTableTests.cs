@@ -66,6 +66,18 @@ namespace PelriBex.Tests
         }
 
         [Fact]
+        public void ArrangementLeavesATableOneColumnShortWithoutThrowing()
+        {
+            // The satisfied column is missing, so the value column's index equals the column count.
+            var dt = Labelled(Constants.column_need_name, Constants.column_need_min,
+                Constants.column_need_max, Constants.column_need_value);
+
+            SolverHelper.RationColumnArrangement(dt, Constants.rationNeedColumns);
+
+            Assert.Equal(4, dt.Columns.Count);
+        }
+
+        [Fact]
         public void CountDecimalPlacesIgnoresTheThreadCulture()
         {
             var old = CultureInfo.CurrentCulture;

@@ -32,9 +32,9 @@ namespace PelriBex.Applications.Helpers
                 {
                     foreach (var rcolumn in rationColumns)
                     {
-                        // Returns at once, skipping the renaming, when a target index exceeds the
-                        // column count.
-                        if (dt.Columns.Count < rcolumn.index)
+                        // Returns at once, skipping the renaming, when a visible column's target
+                        // index is not a column of the table.
+                        if (rcolumn.visible && dt.Columns.Count <= rcolumn.index)
                         {
                             return;
                         }
