@@ -62,6 +62,10 @@ namespace PelriBex.Presentation.Controls {
 							break;
 						}
 						child = GetVisualChild<T>(v);
+
+						if (child != null) {
+							break;
+						}
 					}
 				}
 

@@ -150,8 +150,9 @@ namespace PelriBex.Presentation.Controls.Tools
             ((Button)sender).BeginStoryboard(stb);
 
             // An operator pressed straight after another operator swaps it: the expression ends in
-            // "<symbol> ", so Length-2 is the symbol and removing two characters drops it.
-            if (clear && txt_input.Text != "")
+            // "<symbol> ", so Length-2 is the symbol and removing two characters drops it. After
+            // "%" or a unary key the line ends in a finished term instead, handled below.
+            if (clear && txt_input.Text != "" && selOp != OPs.Perc)
             {
                 if (txt_input.Text[txt_input.Text.Length - 2] == '×' ||
                   txt_input.Text[txt_input.Text.Length - 2] == '÷' ||
@@ -197,8 +198,12 @@ namespace PelriBex.Presentation.Controls.Tools
             else
             {
                 // After "%" or a unary key the line already shows the finished term, so it
-                // restarts from the current result.
-                if (selOp == OPs.Perc) txt_input.Text = "";
+                // restarts from the shown value: that result, or a number typed after it.
+                if (selOp == OPs.Perc)
+                {
+                    txt_input.Text = "";
+                    fNum = Double.Parse(txt_output.Text);
+                }
 
                 if (sender == btn_min) txt_input.Text += txt_output.Text + " - ";
                 if (sender == btn_sum) txt_input.Text += txt_output.Text + " + ";
@@ -304,6 +309,7 @@ namespace PelriBex.Presentation.Controls.Tools
             }
 
             selOp = OPs.Perc;
+            clear = true;
         }
 
         /// <summary>
@@ -350,6 +356,7 @@ namespace PelriBex.Presentation.Controls.Tools
             }
 
             selOp = OPs.Perc;
+            clear = true;
         }
 
         /// <summary>
@@ -395,6 +402,7 @@ namespace PelriBex.Presentation.Controls.Tools
             }
 
             selOp = OPs.Perc;
+            clear = true;
         }
 
         /// <summary>
@@ -440,6 +448,7 @@ namespace PelriBex.Presentation.Controls.Tools
             }
 
             selOp = OPs.Perc;
+            clear = true;
         }
 
         /// <summary>

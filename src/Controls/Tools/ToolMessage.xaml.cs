@@ -140,7 +140,7 @@ namespace PelriBex.Presentation.Controls.Tools
 
             if (hit == null) { return false; }
 
-            return isElementChildOfElement(element, hit);
+            return isElementChildOfElement(hit, element);
         }
 
         DependencyObject HitTest<T>(Point p, UIElement container)
