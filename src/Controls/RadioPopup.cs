@@ -99,8 +99,11 @@ namespace PelriBex.Presentation.Controls
             if (sender is RadioButton rb)
             {
                 // Finds the item by its header text, so headers should be unique; First throws if
-                // none matches.
-                SelectedItem = Items.First(c => c.Header == rb.Content.ToString());
+                // none matches. The radio of the item already selected is checked when the popup
+                // first builds its radios; that is no new choice.
+                var item = Items.First(c => c.Header == rb.Content.ToString());
+                if (item != SelectedItem)
+                    SelectedItem = item;
             }
         }
 
