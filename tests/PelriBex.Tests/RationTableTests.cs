@@ -3,6 +3,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using PelriBex.Applications.Helpers;
+using PelriBex.Applications.Utils;
 using PelriBex.Domain;
 using Xunit;
 
@@ -63,6 +64,12 @@ namespace PelriBex.Tests
 
             Assert.Equal(Titles(columns.Where(c => c.visible)), Names(dt));
             Assert.Equal(Constants.column_need_max.label, dt.Rows[0][Constants.column_need_max.index]);
+
+            // After a removal at column 0 the scan starts over at column 0 itself.
+            dt = Labelled(unknown, unknown, Constants.column_need_min, Constants.column_need_max,
+                Constants.column_need_satisfied, Constants.column_need_value);
+            SolverHelper.RationColumnArrangement(dt, Constants.rationNeedColumns);
+            Assert.DoesNotContain(unknown.label, dt.Rows[0].ItemArray);
         }
 
         [Fact]
@@ -75,6 +82,16 @@ namespace PelriBex.Tests
             SolverHelper.RationColumnArrangement(dt, Constants.rationNeedColumns);
 
             Assert.Equal(4, dt.Columns.Count);
+        }
+
+        [Fact]
+        public void NeedQueryLeavesOutTheMineralAndVitaminRangesButKeepsCholine()
+        {
+            Assert.Contains("kolin as 'کولین (mg/kg)'", Entractions.needQueryColumns);
+            Assert.DoesNotContain("mg as 'منیزم (mg/kg)'", Entractions.needQueryColumns);
+            Assert.DoesNotContain("b8 as 'مایواینوزیتول ب 8 (mg/kg)'", Entractions.needQueryColumns);
+            Assert.StartsWith("me as", Entractions.needQuery);
+            Assert.EndsWith("nfe as 'NFE %' ", Entractions.needQuery);
         }
 
         [Fact]

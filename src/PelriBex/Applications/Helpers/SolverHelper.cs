@@ -25,8 +25,9 @@ namespace PelriBex.Applications.Helpers
                 if (row[j] == System.DBNull.Value)
                 {
                     dt.Columns.RemoveAt(j);
-                    // Every removal or move shifts ordinals, so the scan starts over.
-                    j = 0;
+                    // Every removal or move shifts ordinals, so the scan starts over at column 0 after the
+                    // loop's increment.
+                    j = -1;
                 }
                 else
                 {
@@ -44,19 +45,19 @@ namespace PelriBex.Applications.Helpers
                         if (rcolumn.visible && row[j].Equals(rcolumn.label) && j != rcolumn.index)
                         {
                             dt.Columns[j].SetOrdinal(rcolumn.index);
-                            j = 0;
+                            j = -1;
                             break;
                         }
                         else if (!rcolumn.visible && row[j].Equals(rcolumn.label))
                         {
                             dt.Columns.RemoveAt(j);
-                            j = 0;
+                            j = -1;
                             break;
                         }
                         else if (!rationColumns.Any(c => row[j].Equals(c.label)))
                         {
                             dt.Columns.RemoveAt(j);
-                            j = 0;
+                            j = -1;
                             break;
                         }
                     }

@@ -39,11 +39,17 @@ namespace PelriBex.Applications.Utils
         public static string QOtherNames = "چربي خام %, کلسترول %, فسفولیپید %, اسید چرب %, مجموع اسید چرب های C6+C8+C10 %, اسید چرب 12:0 ( لوریک اسید ) %, اسید چرب 14:0 ( میریستیک اسید ) %, اسید چرب 16:0 ( پالمیتیک اسید ) %, اسید چرب 18:0 ( استئاریک اسید ) %, اسید چرب 16:1 (امگا 7 - پالمیتولئیک اسید ) %, اسید چرب 18:1 (امگا 9 - اولئیک اسید  ) %, اسید چرب 20:0 ( آراشیدیک اسید ) %, اسید چرب 20:1 ( ایکوزنوئیک اسید ) %, اسید چرب 22:0 ( بهنیک اسید ) %, اسید چرب 22:1 (امگا 9 - اروسیک اسید ) %, اسید چرب اشباع <12 %, اسید چرب 18:3 (امگا 6 - گاما لینولنیک اسید) %, اسید چرب 20:4 (امگا 6 - آراشیدونیک اسید ) %, اسید چرب 18:3 (امگا 3 - آلفا لینولنیک اسید) %, اسید چرب 18:2 ( امگا 6 - لینولئیک اسید) %, اسید چرب 18:4 (امگا 3 - استئاریدونیک اسید) %, اسید چرب 20:5 (امگا 3 - ایکوزاپنتانوییک اسید) %, اسید چرب 22:5 (امگا 3 - دوکوساپنتانوئیک اسید) %, اسید چرب 22:6 (امگا 3 - دوکوزاهگزانوئیک اسید) %, اسید چرب 24:0 (لیگنوسریک اسید) %, نسبت امگا6 با امگا3 %, کل LC-PUFA n-3, ماده خشک %, فيبر خام %, نشاسته %, قند %, خاکستر %, NDF %, ADF %, کلسیم %, سدیم %, پتاسیم %, کلر %, فسفر %, فسفر كل %, فسفر قابل دسترس %, منیزم (mg/kg), منگنز (mg/kg), روی (mg/kg), آهن (mg/kg), مس (mg/kg), مولیبدن (mg/kg), سلنیوم (mg/kg), ید (mg/kg), کروم (mg/kg), فلوئور (mg/kg), واندیوم (mg/kg), سیلیکون (mg/kg), کبالت (mg/kg), گوگرد (mg/kg), نیکل (mg/kg), قلع (mg/kg), آرسنیک (mg/kg), ویتامین آ (IU/kg), ویتامین دی (IU/kg), ویتامین ای (IU/kg), ویتامین کا (mg/kg), ویتامین سی (mg/kg), تیامین ب 1 (mg/kg), ریبوفلاوین ب 2 (mg/kg), پیریدوکسین ب 6 (mg/kg), کوبالامین ب 12 (mg/kg), بیوتین ب 7 (mg/kg), کولین (mg/kg), اسید فولیک ب 9 (mg/kg), نیاسین ب 3 (mg/kg), اسید پانتونیک  ب 5 (mg/kg), مایواینوزیتول ب 8 (mg/kg), mEq\\kg DCAB, عصاره اتری %, وزن حجمی (Kq/m^3), NFE %";
 
         /// <summary>
-        /// Both are filled by CreateQueryForNutration. needQuery is overwritten, while
-        /// needQueryColumns is appended to and never cleared, so a second call doubles its entries.
+        /// Both are filled by CreateQueryForNutration, which the static constructor calls once.
+        /// needQuery is overwritten, while needQueryColumns is appended to and never cleared, so a
+        /// second call would double its entries.
         /// </summary>
         public static string needQuery = string.Empty;
         public static List<string> needQueryColumns = new List<string>();
+
+        static Entractions()
+        {
+            CreateQueryForNutration();
+        }
 
         /// <summary>
         /// Builds the select list without two ranges of entries, both inclusive: mg through h, and
