@@ -110,19 +110,18 @@ namespace PelriBex.Presentation.Controls
                 return;
             }
 
-            // Counts the characters that remain after the selection is replaced; the typed text is
-            // not counted, so the result can be one digit longer than MaxNumDigits.
-            if (((TextBox)sender).Text.Length - ((TextBox)sender).SelectionLength > MaxNumDigits)
+            // Counts the characters that remain after the selection is replaced, plus the typed text.
+            if (((TextBox)sender).Text.Length - ((TextBox)sender).SelectionLength + e.Text.Length > MaxNumDigits)
             {
                 e.Handled = true;
                 return;
             }
 
             // Builds the text as it would be after this input and rejects it if it does not parse,
-            // e.g. "12" with "a" typed.
-            if (!double.TryParse(((TextBox)sender).Text.Remove(((TextBox)sender).SelectionStart,
-                ((TextBox)sender).SelectionLength).Insert(((TextBox)sender).SelectionStart, e.Text),
-                out double num))
+            // e.g. "12" with "a" typed. A lone minus sign is let through to start a negative number.
+            string newText = ((TextBox)sender).Text.Remove(((TextBox)sender).SelectionStart,
+                ((TextBox)sender).SelectionLength).Insert(((TextBox)sender).SelectionStart, e.Text);
+            if (!double.TryParse(newText, out double num) && newText != "-")
             {
                 e.Handled = true;
                 return;
@@ -134,9 +133,9 @@ namespace PelriBex.Presentation.Controls
                 return;
             }
 
-            // Rejecting below MinNum as input is typed also blocks partial entries such as "5"
-            // when MinNum is 10.
-            if (num < MinNum)
+            // Only a negative entry below MinNum is rejected as it is typed: more digits can raise a
+            // partial positive entry such as "5" above a MinNum of 10, but not a negative one.
+            if (num < MinNum && num < 0)
             {
                 e.Handled = true;
             }
@@ -184,8 +183,7 @@ namespace PelriBex.Presentation.Controls
             set { SetValue(TextContentProperty, value); }
         }
         /// <summary>
-        /// Not attached to TextContentProperty's metadata, so setting TextContent does not update
-        /// the inner TextBox.
+        /// TextContentProperty's change callback: shows the new value in the inner TextBox.
         /// </summary>
         private static void SetText(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -194,7 +192,7 @@ namespace PelriBex.Presentation.Controls
                 gTextbox.textbox.Text = e.NewValue as string;
             }
         }
-        public static readonly DependencyProperty TextContentProperty = DependencyProperty.Register("TextContent", typeof(string), typeof(GTextBox), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty TextContentProperty = DependencyProperty.Register("TextContent", typeof(string), typeof(GTextBox), new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, SetText));
         public GTextBox()
         {
             InitializeComponent();

@@ -76,10 +76,9 @@ namespace PelriBex.Presentation.Controls
             HostVisual parent = (HostVisual)arg;
             VisualTargetPresentationSource presentation =
                 new VisualTargetPresentationSource(parent);
-            // Signalled before the spinner is created, so chld may still be null when the
-            // constructor returns; IsActive set at once would then throw.
-            s_event.Set();
             presentation.RootVisual = CreateIndicator();
+            // Signalled once the spinner exists, so chld is set when the constructor returns.
+            s_event.Set();
             Dispatcher.Run();
         }
     }

@@ -106,8 +106,11 @@ namespace PelriBex.Presentation.Controls
                     new Typeface(FontFamily, FontStyle, FontWeight, FontStretch),
                     FontSize, Brushes.Black);
 
-            // Matches the box's wrapping so that the outline lines up with the text shown.
+            // Matches the box's wrapping so that the outline lines up with the text shown: wrapped
+            // text breaks at the box's width, less the 2-unit inset on each side.
             _FormattedText.MaxLineCount = TextWrapping == TextWrapping.NoWrap ? 1 : int.MaxValue;
+            if (TextWrapping != TextWrapping.NoWrap)
+                _FormattedText.MaxTextWidth = Math.Max(0, ActualWidth - 4);
             _FormattedText.TextAlignment = TextAlignment;
             _FormattedText.SetTextDecorations(TextDecorations);
 
@@ -126,10 +129,10 @@ namespace PelriBex.Presentation.Controls
             {
                 _TextGeometry = null;
             }
-            else if (TextAlignment == TextAlignment.Center)
+            else if (TextAlignment == TextAlignment.Center && TextWrapping == TextWrapping.NoWrap)
             {
-                // Centred text starts from the middle of the control, because the FormattedText
-                // keeps no width of its own to align within.
+                // Unwrapped centred text starts from the middle of the control, because the
+                // FormattedText then keeps no width of its own to align within.
                 _TextGeometry = _FormattedText.BuildGeometry(new Point(ActualWidth / 2, 0));
             }
             else

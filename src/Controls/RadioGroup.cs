@@ -293,7 +293,8 @@ namespace PelriBex.Presentation.Controls
         {
             var margin = this.Margin;
 
-            var topLeft = this.PointToScreen(new Point(0, 0));
+            // PointToScreen gives device pixels; the work area and sizes are device-independent.
+            var topLeft = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(this.PointToScreen(new Point(0, 0)));
 
             double screenHeight = SystemParameters.WorkArea.Bottom;
 
@@ -330,7 +331,8 @@ namespace PelriBex.Presentation.Controls
                 double screenHeight = SystemParameters.WorkArea.Bottom;
                 double _maxScreenWidth = SystemParameters.WorkArea.Top;
 
-                var topLeft = this.PointToScreen(new Point(0, 0));
+                // PointToScreen gives device pixels; the work area and sizes are device-independent.
+                var topLeft = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(this.PointToScreen(new Point(0, 0)));
 
                 this.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
                 double desiredHeight = this.DesiredSize.Height;

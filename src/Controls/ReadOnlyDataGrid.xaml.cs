@@ -19,8 +19,11 @@ namespace PelriBex.Presentation.Controls {
 		/// </summary>
 		public void Dispose () {
 			
-			ItemsSource.RowDeleted -= ItemsSource_RowDeleted;
-			itemsSource.RowChanged -= ItemsSource_RowChanged;
+			if (itemsSource != null) {
+				itemsSource.RowDeleting -= ItemsSource_RowDeleting;
+				itemsSource.RowDeleted -= ItemsSource_RowDeleted;
+				itemsSource.RowChanged -= ItemsSource_RowChanged;
+			}
 
 			borderback.Clear ();
 			borderback = null;
@@ -30,7 +33,7 @@ namespace PelriBex.Presentation.Controls {
 
 			boundscrl.BoundScrollViewer = null;
 
-			itemsSource.Dispose ();
+			itemsSource?.Dispose ();
 			itemsSource = null;
 		}
 		
@@ -57,7 +60,7 @@ namespace PelriBex.Presentation.Controls {
 		/// <summary>
 		/// Grid row of the clicked cell, or -1 when nothing is selected.
 		/// </summary>
-		private int selectedIndex;
+		private int selectedIndex = -1;
 		private ushort mergeRows;
 		
         public int HiddenColumnCount
@@ -100,6 +103,20 @@ namespace PelriBex.Presentation.Controls {
 			}
 			set
 			{
+				// A table set before is let go, and its visuals cleared, so fill starts afresh.
+				if (itemsSource != null) {
+					itemsSource.RowDeleting -= ItemsSource_RowDeleting;
+					itemsSource.RowDeleted -= ItemsSource_RowDeleted;
+					itemsSource.RowChanged -= ItemsSource_RowChanged;
+					SelectedIndex = -1;
+					borderback.Clear ();
+					itemsCont.Children.Clear ();
+					itemsCont.RowDefinitions.Clear ();
+					itemsCont.ColumnDefinitions.Clear ();
+					head.Children.Clear ();
+					head.ColumnDefinitions.Clear ();
+					count = addCount = deleteCount = 0;
+				}
 				itemsSource = value;
 				fill ();
             }
@@ -121,7 +138,7 @@ namespace PelriBex.Presentation.Controls {
 				
 				// Cells have a column span of 1, including merged cells that span rows, so the
 				// full-width group backgrounds are left out here.
-				if (Grid.GetColumnSpan (uie) <= 1 && Grid.GetRow (uie) >= p && Grid.GetRow (uie) < p + 3) {
+				if (Grid.GetColumnSpan (uie) <= 1 && Grid.GetRow (uie) >= p && Grid.GetRow (uie) < p + groupRows) {
 					toremove.Add (uie);
 				}
 			}
@@ -132,7 +149,7 @@ namespace PelriBex.Presentation.Controls {
 
 			foreach (UIElement uie in itemsCont.Children) {
 				if (Grid.GetColumnSpan (uie) <= 1 && Grid.GetRow (uie) > p) {
-					Grid.SetRow (uie, Grid.GetRow (uie) - 3);
+					Grid.SetRow (uie, Grid.GetRow (uie) - groupRows);
 				}
 			}
 			
@@ -143,7 +160,7 @@ namespace PelriBex.Presentation.Controls {
 			itemsCont.Children.Remove (borderback [borderback.Count - 1]);
 			borderback.RemoveAt (borderback.Count - 1);
 			
-			itemsCont.RowDefinitions.RemoveRange (itemsCont.RowDefinitions.Count - 3, 3);
+			itemsCont.RowDefinitions.RemoveRange (itemsCont.RowDefinitions.Count - groupRows, groupRows);
 			SelectedIndex = -1;
 			if (RowRemoved != null) {
 				RowRemoved (this, new EventArgs ());
@@ -230,11 +247,14 @@ namespace PelriBex.Presentation.Controls {
 					return;
 				}
 				
-				if (((selectedIndex / groupRows)  % 2) == 0) {
-					borderback [selectedIndex / groupRows].Background = RowBrush;
-				}
-				else {
-					borderback [selectedIndex / groupRows].Background = AlternateRowBrush;
+				// With nothing selected there is no old background to restore.
+				if (selectedIndex != -1) {
+					if (((selectedIndex / groupRows)  % 2) == 0) {
+						borderback [selectedIndex / groupRows].Background = RowBrush;
+					}
+					else {
+						borderback [selectedIndex / groupRows].Background = AlternateRowBrush;
+					}
 				}
 				
 
@@ -268,7 +288,7 @@ namespace PelriBex.Presentation.Controls {
 
             // Even groups get RowBrush and odd groups AlternateRowBrush; with GroupRows 3, rows
             // 0-2 give 0 (RowBrush) and rows 3-5 give 3 (AlternateRowBrush).
-            if ((itemsSource.Rows.Count - 3) % (groupRows*2) < groupRows)
+            if ((itemsSource.Rows.Count - groupRows) % (groupRows*2) < groupRows)
             {
                 bord.Background = RowBrush;
             }
@@ -278,13 +298,13 @@ namespace PelriBex.Presentation.Controls {
             }
 
             Grid.SetColumnSpan (bord, itemsCont.ColumnDefinitions.Count);
-            Grid.SetRowSpan (bord, 3);
-            Grid.SetRow (bord, itemsSource.Rows.Count - 3);
+            Grid.SetRowSpan (bord, groupRows);
+            Grid.SetRow (bord, itemsSource.Rows.Count - groupRows);
             borderback.Add (bord);
             itemsCont.Children.Add (bord);
 
 
-            for (int i = itemsSource.Rows.Count - 3; i < itemsSource.Rows.Count; i++)
+            for (int i = itemsSource.Rows.Count - groupRows; i < itemsSource.Rows.Count; i++)
 			{
 				count++;
 				
@@ -440,7 +460,7 @@ namespace PelriBex.Presentation.Controls {
 
 
                 Grid.SetColumnSpan (bord, itemsCont.ColumnDefinitions.Count);
-                Grid.SetRowSpan (bord, 3);
+                Grid.SetRowSpan (bord, groupRows);
                 Grid.SetRow (bord, i);
                 borderback.Add (bord);
                 itemsCont.Children.Add (bord);
@@ -503,8 +523,19 @@ namespace PelriBex.Presentation.Controls {
 					}
 				}
 			}
+			itemsSource.RowDeleting += ItemsSource_RowDeleting;
 			ItemsSource.RowDeleted += ItemsSource_RowDeleted;
 			itemsSource.RowChanged += ItemsSource_RowChanged;
+        }
+
+        /// <summary>
+        /// Selects the group of the first row deleted, while that row is still in the table, so
+        /// Remove takes that group off whichever group was selected.
+        /// </summary>
+        private void ItemsSource_RowDeleting(object sender, DataRowChangeEventArgs e)
+        {
+            if (deleteCount == 0)
+                SelectedIndex = itemsSource.Rows.IndexOf(e.Row);
         }
 
 
@@ -608,7 +639,8 @@ namespace PelriBex.Presentation.Controls {
 		private void ScrollViewer_ScrollChanged (object sender, ScrollChangedEventArgs e)
 		{
 			
-			((ScrollViewer)sender).ScrollToHorizontalOffset (e.VerticalOffset - e.VerticalChange);
+			// The header follows the body's horizontal scrolling.
+			headscrl.ScrollToHorizontalOffset (e.HorizontalOffset);
 			
 		}
 	}
