@@ -118,8 +118,8 @@ namespace PelriBex.Presentation.Controls.Tools
         }
 
         /// <summary>
-        /// Leaves "0" unchanged and puts "0" back when the last character is removed, so the output
-        /// is never empty.
+        /// Leaves "0" unchanged and puts "0" back when what is left is no number, such as an empty
+        /// text, a bare sign or part of a NaN shown, so the output always parses.
         /// </summary>
         private void btn_back_Click(object sender, RoutedEventArgs e)
         {
@@ -127,7 +127,7 @@ namespace PelriBex.Presentation.Controls.Tools
             if (txt_output.Text != "0")
                 txt_output.Text = txt_output.Text.Remove(txt_output.Text.Length - 1);
 
-            if (txt_output.Text == "") txt_output.Text = "0";
+            if (!double.TryParse(txt_output.Text, out _)) txt_output.Text = "0";
         }
 
         /// <summary>
@@ -251,6 +251,9 @@ namespace PelriBex.Presentation.Controls.Tools
             // keeps its last value for repeated "=".
             if (clear) txt_input.Text = "";
             if (txt_input.Text != "") { secNum = Double.Parse(txt_output.Text); }
+            // A number typed after a finished result is the new left operand of the repeated
+            // operation: 5 + 3 = then 2 = gives 5.
+            else if (!clear) { fNum = Double.Parse(txt_output.Text); }
 
             switch (selOp)
             {
@@ -577,11 +580,11 @@ namespace PelriBex.Presentation.Controls.Tools
         /// </summary>
         private async void UserControl_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // The focus call is queued at Background priority and retried until it succeeds, so
-            // that it runs after the click has been processed.
+            // The focus call is queued at Background priority, so that it runs after the click has
+            // been processed. It is tried once: a control that cannot take focus would never stop.
             if (!IsFocused)
                 await System.Threading.Tasks.Task.Run(() =>
-                            Dispatcher.Invoke(() => { while (!Focus()); }, DispatcherPriority.Background));
+                            Dispatcher.Invoke(() => Focus(), DispatcherPriority.Background));
         }
 
         private void UserControl_GotFocus(object sender, RoutedEventArgs e)

@@ -124,12 +124,14 @@ namespace PelriBex.Presentation.Controls.Tools
 
         public static Rect GetAbsolutePlacement(FrameworkElement element, bool relativeToScreen = false)
         {
-            var absolutePos = element.PointToScreen(new Point(0, 0));
+            // PointToScreen gives device pixels; the sizes and the hit test are device-independent.
+            var fromDevice = PresentationSource.FromVisual(element).CompositionTarget.TransformFromDevice;
+            var absolutePos = fromDevice.Transform(element.PointToScreen(new Point(0, 0)));
             if (relativeToScreen)
             {
                 return new Rect(absolutePos.X, absolutePos.Y, element.ActualWidth, element.ActualHeight);
             }
-            var posMW = Application.Current.MainWindow.PointToScreen(new Point(0, 0));
+            var posMW = fromDevice.Transform(Application.Current.MainWindow.PointToScreen(new Point(0, 0)));
             absolutePos = new Point(absolutePos.X - posMW.X, absolutePos.Y - posMW.Y);
             return new Rect(absolutePos.X, absolutePos.Y, element.ActualWidth, element.ActualHeight);
         }

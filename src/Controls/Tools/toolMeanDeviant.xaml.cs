@@ -87,13 +87,21 @@ namespace PelriBex.Presentation.Controls.Tools
 
                    var ass = txt_list.Text.Split(new char[] { '\n', '\r' }).ToList();
                    while (ass.Remove("")) ;
+                   // Only line breaks were entered: there is nothing to average.
+                   if (ass.Count == 0)
+                       return;
 
                    double[] arr = new double[ass.Count];
                    double n = ass.Count;
 
                    for (int i = 0; i < n; i++)
                    {
-                       arr[i] = Convert.ToDouble(ass[i]);
+                       // Pasted text skips the input filter, so an entry may still not be a number.
+                       if (!double.TryParse(ass[i], out arr[i]))
+                       {
+                           new DialogBox(DialogBoxMode.OK, txt_list).ShowDialogBox("هر خط باید یک عدد باشد.");
+                           return;
+                       }
                    }
 
                    double x = 0;
