@@ -499,7 +499,9 @@ namespace PelriBex.Presentation
         {
             if (msg == 0x020E)
             {
-                if (wParam.ToInt64() >> 16 < 1000) //-120 OR 120
+                // The delta is the signed high word of the low 32 bits; unsigned, -120 would read
+                // as 65416.
+                if ((short)(wParam.ToInt64() >> 16) < 0) //-120 OR 120
                 {
                     if (HorizontalScroll != null)
                         HorizontalScroll.LineLeft();
@@ -599,9 +601,9 @@ namespace PelriBex.Presentation
         }
 
         /// <summary>
-        /// The focus request is retried on the dispatcher at Background priority until the
-        /// calculator accepts it, which happens once it is loaded and visible. Task.Run only hands
-        /// this loop off; the loop itself runs on the UI thread.
+        /// The focus request is made once on the dispatcher at Background priority, after the
+        /// selected tab's content is loaded and shown. A retry loop there would run on the UI
+        /// thread without yielding and freeze it whenever the calculator cannot take focus.
         /// </summary>
         private async void TabItem_Selected(object sender, RoutedEventArgs e)
         {
@@ -609,10 +611,7 @@ namespace PelriBex.Presentation
             {
                 Dispatcher.Invoke(new Action(() =>
                 {
-                    do
-                    {
-                    }
-                    while (((Controls.Tools.ToolCalc)(sender as TabItem).Content).Focus() == false);
+                    ((Controls.Tools.ToolCalc)(sender as TabItem).Content).Focus();
                 }), DispatcherPriority.Background);
             }));
         }

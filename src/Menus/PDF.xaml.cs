@@ -42,6 +42,10 @@ namespace PelriBex.Presentation.Menus
             {
                 for (int j = 0; j < table1.Columns.Count; j++)
                 {
+                    // With the cost share shown, grid column 0 is its own, so data column 5 is not
+                    // drawn beneath it.
+                    if (5 - j == 0 && Constants.column_nutrition_percentage.visible && Constants.column_nutrition_price.visible)
+                        continue;
                     TextBlock txt_in1 = new TextBlock
                     {
                         FlowDirection = FlowDirection.RightToLeft,

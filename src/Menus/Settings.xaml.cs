@@ -146,13 +146,13 @@ namespace PelriBex.Presentation.Menus
                 // Settings must be saved before Shutdown, or the new background would be lost on
                 // restart.
                 Properties.Settings.Default.Save();
-                Application.Current.Shutdown();
-                // Starting the new process is queued on the dispatcher after Shutdown is
-                // requested, and the wait gives it at most one second.
+                // Starting the new process is queued on the dispatcher and waited for, at most one
+                // second, before Shutdown is requested, so shutting down cannot cancel it.
                 this.Dispatcher.InvokeAsync(() =>
                 {
                     Process.Start(Application.ResourceAssembly.Location);
                 }).Wait(new TimeSpan(0, 0, 1));
+                Application.Current.Shutdown();
             }
         }
 
@@ -472,7 +472,7 @@ namespace PelriBex.Presentation.Menus
             }
             // The extension after the last dot is lower-cased and looked up in the allowed list,
             // so "PNG" and "png" are treated alike.
-            if (!"jpg;gif;jpe;png;bmp;dib;tif;wmf;ras;pcx;pcd;tga".Contains(fd.FileName.Substring(fd.FileName.LastIndexOf('.') + 1).ToLower()))
+            if (!"jpg;gif;jpe;jpeg;png;bmp;dib;tif;wmf;ras;pcx;pcd;tga".Contains(fd.FileName.Substring(fd.FileName.LastIndexOf('.') + 1).ToLower()))
             {
                 new DialogBox(DialogBoxMode.OK, btn_logo).ShowDialogBox("تنها میتوانید از فایل های مجاز انتخاب نمایید!");
                 return;
@@ -506,7 +506,7 @@ namespace PelriBex.Presentation.Menus
             }
             // This uses the same extension rule as the logo picker. The warning dialog is anchored
             // to btn_logo.
-            if (!"jpg;gif;jpe;png;bmp;dib;tif;wmf;ras;pcx;pcd;tga".Contains(fd.FileName.Substring(fd.FileName.LastIndexOf('.') + 1).ToLower()))
+            if (!"jpg;gif;jpe;jpeg;png;bmp;dib;tif;wmf;ras;pcx;pcd;tga".Contains(fd.FileName.Substring(fd.FileName.LastIndexOf('.') + 1).ToLower()))
             {
                 new DialogBox(DialogBoxMode.OK, btn_logo).ShowDialogBox("تنها میتوانید از فایل های مجاز انتخاب نمایید!");
                 return;

@@ -82,7 +82,7 @@ namespace PelriBex.Presentation.Menus
                 DataRow dr = dtNutrition.Rows[i];
                 nutrients.Add(new Nutrient()
                 {
-                    name = Constants.column_need_name.visible ? dr[Constants.column_nutrition_name.index].ToString() : "--",
+                    name = Constants.column_nutrition_name.visible ? dr[Constants.column_nutrition_name.index].ToString() : "--",
                     final_price = Constants.column_nutrition_price.visible && Constants.column_nutrition_percentage.visible
                     ? roundNumber((double)dr[Constants.column_nutrition_price.index] * ((double)dr[Constants.column_nutrition_percentage.index] / 100), precision).ToString() : "0",
                     min = Constants.column_nutrition_limit_min.visible ? dr[Constants.column_nutrition_limit_min.index].ToString() : "--",

@@ -1439,7 +1439,7 @@ namespace PelriBex.Presentation.Menus
                     if (cell == null)
                     {
                         // Scrolling horizontally realizes a column that has been virtualized away.
-                        dataGrid.ScrollIntoView(rowContainer, dataGrid.Columns[columnIndex]);
+                        dataGrid.ScrollIntoView(rowContainer.Item, dataGrid.Columns[columnIndex]);
                         cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(columnIndex);
                     }
 
