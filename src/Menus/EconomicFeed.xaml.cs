@@ -253,12 +253,12 @@ namespace PelriBex.Presentation.Menus
             ScrollViewer scrollViewer = UI.GetVisualChild<ScrollViewer>(dtg_edit);
             double i = scrollViewer.HorizontalOffset;
             scrollViewer.ScrollToHorizontalOffset(i + f);
-            (e).Handled = true;
+            e.Handled = true;
         }
         private void UserControl_Loaded(object sender, RoutedEventArgs e) =>
                                                                                 EconomicFeed_LayoutUpdated();
         /// <summary>
-        /// Passes the edited value on through tmp.temp. Text that parses as a double is stored in
+        /// Passes the edited value on through LastEdit.text. Text that parses as a double is stored in
         /// its re-formatted form. Anything else, including non-numeric text, is stored exactly as
         /// typed.
         /// </summary>
@@ -269,13 +269,13 @@ namespace PelriBex.Presentation.Menus
             // this cast throw.
             if (cell != null && double.TryParse(((TextBox)cell.Content).Text, out double result))
             {
-                tmp.temp = result.ToString();
+                LastEdit.text = result.ToString();
             }
             else
             {
                 cell = UI.getCell(dtg_edit, e.Row.GetIndex(), e.Column.DisplayIndex);
                 if (cell != null)
-                    tmp.temp = ((TextBox)cell.Content).Text;
+                    LastEdit.text = ((TextBox)cell.Content).Text;
             }
         }
         /// <summary>

@@ -133,12 +133,12 @@ namespace PelriBex.Presentation.Menus
 
             Grid.SetColumn(scroll, 0);
             Grid.SetRow(scroll, 1);
-            var aa = (Border)VisualTreeHelper.GetChild(dtg_edit, 0);
-            aa.RenderTransformOrigin = new Point(.5, .5);
+            var gridBorder = (Border)VisualTreeHelper.GetChild(dtg_edit, 0);
+            gridBorder.RenderTransformOrigin = new Point(.5, .5);
             // The whole DataGrid border is turned 180 degrees about its centre (origin .5, .5);
             // the 90-degree text rotation above plus this turn give a net 270-degree text
             // orientation, so both transforms must change together.
-            aa.RenderTransform = new RotateTransform(180);
+            gridBorder.RenderTransform = new RotateTransform(180);
             #endregion
             dataGridScrollViewer.HorizontalScrollBarVisibility = ScrollBarVisibility.Visible;
             dataGridScrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
@@ -245,7 +245,7 @@ namespace PelriBex.Presentation.Menus
             // The IsEnabled value is passed on to the shared styling helper so the look of the
             // button follows its state.
             UIElement ui = (UIElement)sender;
-            if ((bool)ui.IsEnabled)
+            if (ui.IsEnabled)
             {
                 Controls.UI.StylishIsEnabled(ui, true);
             }

@@ -231,7 +231,7 @@ namespace PelriBex.Presentation.Menus
             float canvasHeight = 200;
             float canvasCenterX = canvasWidth / 2;
             float canvasCenterY = canvasHeight / 2;
-            double circleRadius = (float)(canvasWidth / 2);
+            double circleRadius = canvasWidth / 2;
 
             mainCanvas.Width = canvasWidth;
             mainCanvas.Height = canvasHeight;
@@ -266,7 +266,7 @@ namespace PelriBex.Presentation.Menus
 
                 // The end angle builds up over the shares. Example: 25% then 50% give wedges from
                 // 0 to 90 and from 90 to 270 degrees.
-                startAt = (((float)item.Percentage * 360) / 100) + prevEndAt;
+                startAt = ((item.Percentage * 360) / 100) + prevEndAt;
 
                 double endX = circleRadius * Math.Cos(startAt * Math.PI / 180) + canvasCenterX;
                 double endY = circleRadius * Math.Sin(startAt * Math.PI / 180) + canvasCenterY;

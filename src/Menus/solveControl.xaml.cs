@@ -434,7 +434,7 @@ namespace PelriBex.Presentation.Menus
             Grid.SetColumn(win1, 2);
             Grid.SetColumn(win2, 1);
             Grid.SetColumn(win3, 0);
-            var a = win3.Margin = win2.Margin = win1.Margin = new Thickness(0);
+            win3.Margin = win2.Margin = win1.Margin = new Thickness(0);
 
             showanim.From = 0;
             showanim.To = 1;

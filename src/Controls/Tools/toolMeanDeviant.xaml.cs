@@ -85,19 +85,19 @@ namespace PelriBex.Presentation.Controls.Tools
                        txt_list.Text = txt_list.Text.Remove(txt_list.Text.IndexOf("\r\n\r\n"), 2);
                    }
 
-                   var ass = txt_list.Text.Split(new char[] { '\n', '\r' }).ToList();
-                   while (ass.Remove("")) ;
+                   var entries = txt_list.Text.Split(new char[] { '\n', '\r' }).ToList();
+                   while (entries.Remove("")) ;
                    // Only line breaks were entered: there is nothing to average.
-                   if (ass.Count == 0)
+                   if (entries.Count == 0)
                        return;
 
-                   double[] arr = new double[ass.Count];
-                   double n = ass.Count;
+                   double[] arr = new double[entries.Count];
+                   double n = entries.Count;
 
                    for (int i = 0; i < n; i++)
                    {
                        // Pasted text skips the input filter, so an entry may still not be a number.
-                       if (!double.TryParse(ass[i], out arr[i]))
+                       if (!double.TryParse(entries[i], out arr[i]))
                        {
                            new DialogBox(DialogBoxMode.OK, txt_list).ShowDialogBox("هر خط باید یک عدد باشد.");
                            return;

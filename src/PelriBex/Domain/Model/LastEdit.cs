@@ -3,8 +3,8 @@ namespace PelriBex.Domain.Model
     /// <summary>
     /// Holds the value last entered in the economic feeds' analyses grid.
     /// </summary>
-    public static class tmp
+    public static class LastEdit
     {
-        public static string temp;
+        public static string text;
     }
 }
