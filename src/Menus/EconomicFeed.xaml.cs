@@ -258,9 +258,9 @@ namespace PelriBex.Presentation.Menus
         private void UserControl_Loaded(object sender, RoutedEventArgs e) =>
                                                                                 EconomicFeed_LayoutUpdated();
         /// <summary>
-        /// Passes the edited value on through LastEdit.text. Text that parses as a double is stored in
-        /// its re-formatted form. Anything else, including non-numeric text, is stored exactly as
-        /// typed.
+        /// Passes the edited value on through LastEdit.text. Text that parses as a double is stored
+        /// in its re-formatted form. Anything else, including non-numeric text, is stored exactly
+        /// as typed.
         /// </summary>
         private void dtg_edit_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
